@@ -15,13 +15,15 @@ public class Highlight : MonoBehaviour {
 	float edgeSpeed = .25f;
 
 	/// <summary>
-	/// Each set builds a new looping sequence and does not kill the old one. Set Box before Play or
+	/// Each set kills the old looping sequence and builds a new one. Set Box before Play or
 	/// Stop, because Anim is null until then.
 	/// </summary>
 	public Vector2 Box{
 		set{
 			box = value;
 			transform.localPosition = new Vector3(Origin.x, Origin.y, Origin.z);
+			if (Anim != null)
+				Anim.Kill ();
 			Anim = new Holoville.HOTween.Sequence(new Holoville.HOTween.SequenceParms().Loops(-1));
 
 			// Right, then up, then left, then back to Origin, all in local space.

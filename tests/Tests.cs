@@ -155,6 +155,13 @@ public class Tests {
 		Near (new Vector3 (110, 20, 0), stopped);
 		Run (0.5f);
 		Assert.Equal (stopped, highlight.transform.localPosition);
+		highlight.Play ();
+		highlight.Box = new Vector2 (20, 20);
+		highlight.Play ();
+		Engine.Step (0.25f);
+		highlight.Stop ();
+		Run (0.5f);
+		Near (new Vector3 (30, 0, 0), highlight.transform.localPosition);
 	}
 
 	[Fact]
