@@ -12,7 +12,7 @@ public class Highlight : MonoBehaviour {
 
 	Vector2 box;
 
-	float edgeSpeed = .25f;
+	float edgeDuration = .25f;
 
 	/// <summary>
 	/// Each set kills the old looping sequence and builds a new one. Set Box before Play or
@@ -27,10 +27,10 @@ public class Highlight : MonoBehaviour {
 			Anim = new Holoville.HOTween.Sequence(new Holoville.HOTween.SequenceParms().Loops(-1));
 
 			// Right, then up, then left, then back to Origin, all in local space.
-			Anim.Append(Holoville.HOTween.HOTween.To(this.transform, edgeSpeed, new Holoville.HOTween.TweenParms().Ease(Holoville.HOTween.EaseType.Linear).Prop("localPosition", new Vector3(Origin.x+value.x, Origin.y, Origin.z))));
-			Anim.Append(Holoville.HOTween.HOTween.To(this.transform, edgeSpeed, new Holoville.HOTween.TweenParms().Ease(Holoville.HOTween.EaseType.Linear).Prop("localPosition", new Vector3(Origin.x+value.x, Origin.y+value.y, Origin.z))));
-			Anim.Append(Holoville.HOTween.HOTween.To(this.transform, edgeSpeed, new Holoville.HOTween.TweenParms().Ease(Holoville.HOTween.EaseType.Linear).Prop("localPosition", new Vector3(Origin.x, Origin.y+value.y, Origin.z))));
-			Anim.Append(Holoville.HOTween.HOTween.To(this.transform, edgeSpeed, new Holoville.HOTween.TweenParms().Ease(Holoville.HOTween.EaseType.Linear).Prop("localPosition", new Vector3(Origin.x, Origin.y, Origin.z))));
+			Anim.Append(Holoville.HOTween.HOTween.To(this.transform, edgeDuration, new Holoville.HOTween.TweenParms().Ease(Holoville.HOTween.EaseType.Linear).Prop("localPosition", new Vector3(Origin.x+value.x, Origin.y, Origin.z))));
+			Anim.Append(Holoville.HOTween.HOTween.To(this.transform, edgeDuration, new Holoville.HOTween.TweenParms().Ease(Holoville.HOTween.EaseType.Linear).Prop("localPosition", new Vector3(Origin.x+value.x, Origin.y+value.y, Origin.z))));
+			Anim.Append(Holoville.HOTween.HOTween.To(this.transform, edgeDuration, new Holoville.HOTween.TweenParms().Ease(Holoville.HOTween.EaseType.Linear).Prop("localPosition", new Vector3(Origin.x, Origin.y+value.y, Origin.z))));
+			Anim.Append(Holoville.HOTween.HOTween.To(this.transform, edgeDuration, new Holoville.HOTween.TweenParms().Ease(Holoville.HOTween.EaseType.Linear).Prop("localPosition", new Vector3(Origin.x, Origin.y, Origin.z))));
 		}
 		get{
 			return box;
