@@ -55,7 +55,7 @@ public class Doober : MonoBehaviour {
 		float scale = 1;
 
 		// Ints 0..9: values 0-4 give 1x (50%), 5-8 give 1.5x (40%), and 9 gives 2x (10%).
-		int val = (Random.Range (0, 10));
+		int val = Random.Range (0, 10);
 
 		if (val < 5) {
 			scale = 1f;

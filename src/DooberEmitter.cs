@@ -76,7 +76,7 @@ public class DooberEmitter : MonoBehaviour {
 	public void EmitDoober(Rect randRange)
 	{
 		// The spawn point is moved 10 units back along z.
-		GameObject spawned = (GameObject)Instantiate (Doober, (transform.position) + new Vector3 (UnityEngine.Random.value * EmitterSize.x, UnityEngine.Random.value * EmitterSize.y, UnityEngine.Random.value * EmitterSize.z-10), Doober.transform.rotation);
+		GameObject spawned = (GameObject)Instantiate (Doober, transform.position + new Vector3 (UnityEngine.Random.value * EmitterSize.x, UnityEngine.Random.value * EmitterSize.y, UnityEngine.Random.value * EmitterSize.z-10), Doober.transform.rotation);
 
 		Doober doob = spawned.GetComponent<Doober> ();
 		
